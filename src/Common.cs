@@ -61,5 +61,6 @@ public class Common : MonoBehaviour {
 	}
 
 	public static void ClickSound(){
+		AudioPlay.instance.PlayClick ();
 	}
 }
