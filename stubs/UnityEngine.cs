@@ -146,7 +146,7 @@ namespace UnityEngine
         /// <summary>
         /// Runs the routine to its first yield at once; the frame loop resumes it.
         /// </summary>
-        public void StartCoroutine(IEnumerator routine) => Engine.Resume(new Engine.Routine { owner = this, steps = routine });
+        public void StartCoroutine(IEnumerator routine) => Engine.Start(this, routine);
     }
 
     public class WaitForSeconds
@@ -160,7 +160,7 @@ namespace UnityEngine
     /// </summary>
     public static class Engine
     {
-        internal class Routine
+        class Routine
         {
             public MonoBehaviour owner;
             public IEnumerator steps;
@@ -238,9 +238,15 @@ namespace UnityEngine
 
         static bool Live(MonoBehaviour b) => b != null && b.gameObject.activeInHierarchy;
 
-        internal static void Resume(Routine r)
+        internal static void Start(MonoBehaviour owner, IEnumerator steps)
         {
-            if (!routines.Contains(r)) routines.Add(r);
+            Routine r = new Routine { owner = owner, steps = steps };
+            routines.Add(r);
+            Resume(r);
+        }
+
+        static void Resume(Routine r)
+        {
             if (!r.steps.MoveNext()) { r.done = true; return; }
             r.resumeAt = time + ((r.steps.Current as WaitForSeconds)?.seconds ?? 1e-6);
         }
