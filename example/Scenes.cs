@@ -176,12 +176,12 @@ public static class Scenes
     {
         List<string> lines = new List<string> { "== " + Engine.sceneName };
         lines.AddRange(Object.FindObjectsOfType<Text>().Select(t => t.gameObject.name + ": " + t.text));
-        float? focus = Shown(focusSprite).Select(r => (float?)r.transform.position.x).FirstOrDefault();
+        SpriteRenderer focus = Shown(focusSprite).FirstOrDefault();
         string word = string.Join(" ", Shown(slotSprite).OrderBy(r => r.transform.position.x).Select(r =>
         {
             string letter = r.gameObject.GetComponentInChildren<TextMeshPro>().text;
             letter = letter == "" ? "_" : letter;
-            return Math.Abs(r.transform.position.x - focus.GetValueOrDefault(float.NaN)) < 0.01f ? "[" + letter + "]" : letter;
+            return focus != null && Math.Abs(r.transform.position.x - focus.transform.position.x) < 0.01f ? "[" + letter + "]" : letter;
         }));
         if (word != "") lines.Add("Word: " + word);
         string tiles = string.Join(" ", Shown(tileSprite).OrderByDescending(r => Math.Round(r.transform.position.y, 2))
