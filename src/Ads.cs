@@ -32,8 +32,11 @@ public class Ads : MonoBehaviour {
 
 	#region Admob
 	public void RequestInterstitial(){
-		// Each call builds a new interstitial, replacing the previous one, and loading runs
+		// Each call builds a new interstitial, destroying the previous one, and loading runs
 		// asynchronously.
+		if (interstial != null) {
+			interstial.Destroy ();
+		}
 		interstial = new InterstitialAd (admobAdsId);
 		AdRequest request = new AdRequest.Builder ().Build ();
 

@@ -48,11 +48,15 @@ public class FileMan : MonoBehaviour {
 			for (int j = i+1; j < lst.Count; j++) {
 				if (j != i) {
 					if (Compare2Str (str, lst [j], 0)) {
-						ret.Add (lst [i]);
+						if (!ret.Contains (str)) {
+							ret.Add (str);
+						}
+						if (!ret.Contains (lst [j])) {
+							ret.Add (lst [j]);
+						}
 					}
 				}
 			}
-			ret.Add (str);
 		}
 		return ret;
 	}

@@ -704,7 +704,7 @@ public class RMissing : MonoBehaviour
         AudioClick();
 
         int currAns = Common.GetAnsVal(Common.RMISSING_NUM_ANS);
-        if( currAns > 0 ){
+        if( currAns > 0 && !gameEnded ){
             currAns -- ;
             Common.SetVal( Common.RMISSING_NUM_ANS , currAns );
             UpdateText( txtHelpAns , "ANSWER(" + currAns.ToString() + ")");

@@ -63,7 +63,7 @@ public class RewardAds : MonoBehaviour
         ShowOptions options = new ShowOptions();
         options.resultCallback = HandleShowResult;
 
-        // If the placement is not ready nothing is shown and no result callback fires.
+        // If the placement is not ready nothing is shown and the failure is reported at once.
         if (Advertisement.IsReady(myPlacementId))
         {
             Advertisement.Show(myPlacementId, options);
@@ -71,6 +71,7 @@ public class RewardAds : MonoBehaviour
         else
         {
             Debug.Log("Unity Ads not ready !"); 
+            WController.instance.Fail();
         }
     }
 

@@ -48,10 +48,11 @@ public class WController : MonoBehaviour
 
     public void WatchBtnClick(){
         AudioClick();
-        RewardAds.instance.CallRewarded();
 
         // Disabled while the video plays so it cannot be requested twice.
         watchBtn.interactable = false;
+
+        RewardAds.instance.CallRewarded();
     }
 
     void AudioClick()

@@ -27,6 +27,7 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() => loaded;
         public void Show() => Console.WriteLine("(interstitial " + adUnitId + " shows)");
+        public void Destroy() => loaded = false;
     }
 }
 
@@ -49,7 +50,11 @@ namespace UnityEngine.Advertisements
         public static bool isSupported => true;
         public static bool isInitialized { get; private set; }
         public static void Initialize(string gameId, bool testMode) => isInitialized = true;
-        public static bool IsReady(string placementId) => isInitialized;
+        /// <summary>
+        /// Whether the placement has a video once initialized; only tests set it.
+        /// </summary>
+        public static bool ready = true;
+        public static bool IsReady(string placementId) => isInitialized && ready;
 
         /// <summary>
         /// The video plays through the current frame; its result arrives in the next one.

@@ -20,6 +20,7 @@ public class JobTests : IDisposable
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
         Console.SetOut(console);
         Advertisement.result = ShowResult.Finished;
+        Advertisement.ready = true;
     }
 
     public void Dispose() => File.Delete(prefs);
@@ -202,6 +203,12 @@ public class JobTests : IDisposable
             Assert.DoesNotContain("Disabled: Watch", screen);
             Assert.Contains("Hints: ANSWER(8)", Scenes.Do("click Back"));
         }
+
+        Advertisement.ready = false;
+        Scenes.Do("click MoreAns");
+        string notReady = Scenes.Do("click Watch");
+        Assert.Contains("Message: Please Check Your Internet Connection and Try Again", notReady);
+        Assert.DoesNotContain("Disabled: Watch", notReady);
     }
 
     [Fact]
