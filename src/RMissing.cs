@@ -342,7 +342,7 @@ public class RMissing : MonoBehaviour
 
         for( int i = 0 ; i < length ; i ++ ){
             firstPx += cellWidth;
-            Vector2 pos = (Vector2)Camera.main.ScreenToWorldPoint( new Vector2( firstPx , px ) );
+            Vector2 pos = Camera.main.ScreenToWorldPoint( new Vector2( firstPx , px ) );
             _posLst.Add( pos );
         }
 
@@ -402,7 +402,7 @@ public class RMissing : MonoBehaviour
             float firstPx = spanX - BoxWidth / 2f;
             for( int i = 0 ; i < numRow ; i ++ ){
                 firstPx += BoxWidth;
-                Vector2 pos = (Vector2)Camera.main.ScreenToWorldPoint( new Vector2( firstPx , py ) );
+                Vector2 pos = Camera.main.ScreenToWorldPoint( new Vector2( firstPx , py ) );
                 _posLst.Add( pos );
             }
 
@@ -430,7 +430,7 @@ public class RMissing : MonoBehaviour
     /// Scales X and Y separately so the sprite ends up designWidth * scaleR on both sides.
     /// </summary>
     GameObject InstGO( GameObject _go , Vector2 pos , float designWidth , float scaleR , int zOrder ){
-        GameObject _inst = Instantiate(_go, (Vector3)pos, Quaternion.identity);
+        GameObject _inst = Instantiate(_go, pos, Quaternion.identity);
         float currScaleW = designWidth * scaleR / _inst.GetComponent<SpriteRenderer>().sprite.rect.width;
         float currScaleH = designWidth * scaleR / _inst.GetComponent<SpriteRenderer>().sprite.rect.height;
         _inst.transform.localScale = new Vector2( currScaleW , currScaleH );
@@ -439,7 +439,7 @@ public class RMissing : MonoBehaviour
     }
 
     GameObject InstGO_Diff( GameObject _go , Vector2 pos , float designWidth , float scaleR, int zOrder ){
-        GameObject _inst = Instantiate(_go, (Vector3)pos, Quaternion.identity);
+        GameObject _inst = Instantiate(_go, pos, Quaternion.identity);
         float currScaleW = designWidth * scaleR / ( _inst.GetComponent<SpriteRenderer>().sprite.rect.width );
         float currScaleH = designWidth * scaleR / ( _inst.GetComponent<SpriteRenderer>().sprite.rect.height );
         _inst.transform.localScale = new Vector2( currScaleH , currScaleH );
