@@ -335,14 +335,14 @@ public class RMissing : MonoBehaviour
         float spanX = ( Screen.width * ( 1 - ( 1 * sideRatio ) ) - length * cellWidth ) / 2f;
         // Converts the top margin from the 1334-high design to canvas height and centres the cell
         // vertically on that line.
-        float px = Screen.height - ( top * ( canvas.GetComponent<RectTransform>().rect.height / designH ) ) - cellWidth / 2f;
+        float py = Screen.height - ( top * ( canvas.GetComponent<RectTransform>().rect.height / designH ) ) - cellWidth / 2f;
 
         // Starts half a cell early because the loop adds a cell before each use.
         float firstPx = spanX - cellWidth / 2f + sidePx / 2;
 
         for( int i = 0 ; i < length ; i ++ ){
             firstPx += cellWidth;
-            Vector2 pos = Camera.main.ScreenToWorldPoint( new Vector2( firstPx , px ) );
+            Vector2 pos = Camera.main.ScreenToWorldPoint( new Vector2( firstPx , py ) );
             _posLst.Add( pos );
         }
 
