@@ -249,17 +249,17 @@ public class RMissing : MonoBehaviour
     /// hiding letters 1 and 2.
     /// </summary>
     int GetMaxIndex( string s ){
-        int numST = 2;
+        int maxIndex = 2;
 
         if( s.Length <= 4 ){
-            numST = 2;
+            maxIndex = 2;
         } else if( s.Length <= 6 ){
-            numST = 3;
+            maxIndex = 3;
         } else if( s.Length >= 7 ){
-            numST = 4;
+            maxIndex = 4;
         }
 
-        return numST;
+        return maxIndex;
     }
 
     /// <summary>
