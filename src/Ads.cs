@@ -14,7 +14,7 @@ public class Ads : MonoBehaviour {
 
 	string admobAdsId = "";
 
-	InterstitialAd interstial;
+	InterstitialAd interstitial;
     void Awake()
     {
         if (instance == null)
@@ -34,18 +34,18 @@ public class Ads : MonoBehaviour {
 	public void RequestInterstitial(){
 		// Each call builds a new interstitial, destroying the previous one, and loading runs
 		// asynchronously.
-		if (interstial != null) {
-			interstial.Destroy ();
+		if (interstitial != null) {
+			interstitial.Destroy ();
 		}
-		interstial = new InterstitialAd (admobAdsId);
+		interstitial = new InterstitialAd (admobAdsId);
 		AdRequest request = new AdRequest.Builder ().Build ();
 
-		interstial.LoadAd (request);
+		interstitial.LoadAd (request);
 	}
 	public void ShowInterstitial(){
-		// Throws if RequestInterstitial was never called, since interstial is still null.
-		if(interstial.IsLoaded()){
-			interstial.Show ();
+		// Throws if RequestInterstitial was never called, since interstitial is still null.
+		if(interstitial.IsLoaded()){
+			interstitial.Show ();
 		}
 	}
 	void reloadAdmob(){
