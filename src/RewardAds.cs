@@ -37,7 +37,7 @@ public class RewardAds : MonoBehaviour
     {
         // Initialization is skipped when there is no ID, the platform is unsupported, or ads are
         // already initialized.
-        if ((string.IsNullOrEmpty(rewardGameId)))
+        if (string.IsNullOrEmpty(rewardGameId))
         {
             Debug.LogError("Failed to initialize Unity Reward Ads. Game ID is null or empty.");
         }
