@@ -1,6 +1,6 @@
-// One test a job of the game, through the scenes and commands of the example, then the rules they rest
-// on. Each test starts from fresh PlayerPrefs and fresh objects; the engine stand-in is static, so the
-// tests run one at a time.
+// One test for each thing the game does, through the scenes and commands of the example, then the
+// rules they rest on. Each test starts from fresh PlayerPrefs and fresh objects; the engine stand-in is
+// static, so the tests run one at a time.
 using System;
 using System.IO;
 using System.Linq;
@@ -9,13 +9,13 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests : IDisposable
+public class GameTests : IDisposable
 {
     static readonly string[] levels = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "levels.txt"));
     readonly string prefs = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
     readonly StringWriter console = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
         Console.SetOut(console);
